@@ -63,6 +63,33 @@ public class InAppBilling : MonoBehaviour
     public static void InitializeIAB()
     {
         GoogleIAB.init(IAB_KEY);
+        GoogleIAB.queryInventorySucceededEvent -= inventoryReceived;
+        GoogleIAB.queryInventorySucceededEvent += inventoryReceived;
+        GoogleIAB.purchaseSucceededEvent -= purchaseSucceeded;
+        GoogleIAB.purchaseSucceededEvent += purchaseSucceeded;
+    }
+
+    /// <summary>
+    /// Products already owned count as bought.
+    /// </summary>
+    static void inventoryReceived(System.Collections.Generic.List<string> skus)
+    {
+        foreach (string sku in skus)
+        {
+            purchaseSucceeded(sku);
+        }
+    }
+
+    static void purchaseSucceeded(string sku)
+    {
+        if (sku == AD_KEY)
+        {
+            PlayerPrefs.SetInt("AdBuy", 1);
+        }
+        if (sku == LEVEL_KEY)
+        {
+            PlayerPrefs.SetInt("LvlBuy", 1);
+        }
     }
 
     //Покупка по ид для удаления рекламы

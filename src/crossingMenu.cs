@@ -90,7 +90,7 @@ public class crossingMenu : MonoBehaviour
 	/// </summary>
 	/// <param name="outScreen">Выходит панель</param>
 	/// <param name="inScreen">Вход новая панель</param>
-	void simpleCrossing(GameObject outScreen, GameObject inScreen) 
+	protected void simpleCrossing(GameObject outScreen, GameObject inScreen) 
 	{
 		// Outgoing panels are recorded so returnPanel can reset them. Only those are moved back
 		// and deactivated; the incoming panel stays where its tween ends.
@@ -123,7 +123,7 @@ public class crossingMenu : MonoBehaviour
 	/// </summary>
 	/// <param name="outScreen">Выходит панель</param>
 	/// <param name="inScreen">Новая панель</param>
-	void invertCrossing(GameObject outScreen, GameObject inScreen) 
+	protected void invertCrossing(GameObject outScreen, GameObject inScreen) 
 	{
 		outScreens.Add(outScreen);
 		NGUITools.SetActive(inScreen, true); 

@@ -1,0 +1,21 @@
+using UnityEngine;
+
+/// <summary>
+/// Added by the tutorial to the control the player must use: the first click sends functionName to
+/// target, then this component removes itself.
+/// </summary>
+public class TutorialMessage : MonoBehaviour {
+    public string functionName;
+    public GameObject target;
+
+    private bool sent;
+
+    void OnClick () {
+        if (sent) {
+            return;
+        }
+        sent = true;
+        target.SendMessage(functionName);
+        Destroy(this);
+    }
+}
