@@ -75,8 +75,6 @@ public static class NGUITools {
 public abstract class UITweener : MonoBehaviour {
     public enum Method {
         Linear,
-        EaseIn,
-        EaseOut,
         EaseInOut
     }
 
@@ -91,10 +89,7 @@ public abstract class UITweener : MonoBehaviour {
     void Update() {
         float step = duration > 0f ? Time.deltaTime / duration : 1f;
         factor = System.Math.Clamp(factor + (forward ? step : -step), 0f, 1f);
-        float f = method == Method.EaseIn ? factor * factor
-            : method == Method.EaseOut ? factor * (2f - factor)
-            : method == Method.EaseInOut ? factor * factor * (3f - 2f * factor) : factor;
-        Sample(f);
+        Sample(method == Method.EaseInOut ? factor * factor * (3f - 2f * factor) : factor);
         if (factor == (forward ? 1f : 0f)) {
             enabled = false;
             if (eventReceiver != null && !string.IsNullOrEmpty(callWhenFinished)) {

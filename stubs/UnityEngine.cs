@@ -34,10 +34,6 @@ namespace UnityEngine {
 
         public T GetComponent<T>() where T : class { return owner.GetComponent<T>(); }
         public T[] GetComponentsInChildren<T>() where T : class { return owner.GetComponentsInChildren<T>(); }
-
-        public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) {
-            owner.SendMessage(methodName, value, options);
-        }
     }
 
     public class Behaviour : Component {
@@ -155,10 +151,6 @@ namespace UnityEngine {
 
         public T GetComponent<T>() where T : class {
             return components.OfType<T>().FirstOrDefault();
-        }
-
-        public T[] GetComponents<T>() where T : class {
-            return components.OfType<T>().ToArray();
         }
 
         /// <summary>Components of this object and its descendants that are active in the hierarchy.</summary>

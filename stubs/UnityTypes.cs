@@ -78,7 +78,7 @@ namespace UnityEngine {
 
     public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 
-    public enum RuntimePlatform { Android, IPhonePlayer, WindowsPlayer }
+    public enum RuntimePlatform { Android, IPhonePlayer }
 
     public struct Resolution {
         public int width, height;
