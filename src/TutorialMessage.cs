@@ -8,13 +8,7 @@ public class TutorialMessage : MonoBehaviour {
     public string functionName;
     public GameObject target;
 
-    private bool sent;
-
     void OnClick () {
-        if (sent) {
-            return;
-        }
-        sent = true;
         target.SendMessage(functionName);
         Destroy(this);
     }
