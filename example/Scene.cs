@@ -197,17 +197,17 @@ public static class Scene {
             Message(button, resume, "press" + answer);
             button.AddComponent<reseterAnimationResumePanel>();
         }
-        Close(unlocked, "Ok", true);
+        Close(unlocked, "Ok");
         Button(Inner(unlocked), "UnlockLevel").AddComponent<InAppBilling>().Buy = InAppBilling.Purchase.Level;
-        Close(noConnection, "Ok", true);
+        Close(noConnection, "Ok");
         quit.AddComponent<BoxCollider>();
         quit.AddComponent<changeStatusScreen>().panel = statusGame.inQuitPopUp;
         Button(Inner(quit), "Yes").AddComponent<Quit>().blocedTouch = blocker;
-        Close(quit, "No", true);
+        Close(quit, "No");
         string[] rateNames = { "No", "Later", "RateIt" };
         rateit.button[] rateButtons = { rateit.button.no, rateit.button.later, rateit.button.rateit };
         for (int i = 0; i < 3; i++) {
-            Close(rateIt, rateNames[i], true).AddComponent<rateit>().buttonControl = rateButtons[i];
+            Close(rateIt, rateNames[i]).AddComponent<rateit>().buttonControl = rateButtons[i];
         }
 
         // The game object.
@@ -412,14 +412,12 @@ public static class Scene {
         return popup.transform.FindChild("PopUp").gameObject;
     }
 
-    /// <summary>A popup button that plays the popup's tweens backwards, which hides it.</summary>
-    static GameObject Close(GameObject popup, string name, bool toOther) {
+    /// <summary>A popup button that plays the popup's tweens backwards, which hides it, and puts the state back to other.</summary>
+    static GameObject Close(GameObject popup, string name) {
         GameObject button = Button(Inner(popup), name);
         Message(button, popup.transform.FindChild("Shadow").gameObject, "playInvertedTween");
         Message(button, Inner(popup), "playInvertedTween");
-        if (toOther) {
-            button.AddComponent<nativeGoToMainMenu>();
-        }
+        button.AddComponent<nativeGoToMainMenu>();
         return button;
     }
 

@@ -90,12 +90,12 @@ public class sudoku : MonoBehaviour {
             }
         }
 
+        // The tutorial's steps enter 2 in the empty cell 4/1 and then use the empty cell 5/6.
+        bool tutorialGame = !resume && !PlayerPrefs.HasKey("TutorialLevel");
         if (resume) {
             GetComponent<saveGame>().load(diff, difficult);
         }
         else {
-            // The tutorial's steps enter 2 in the empty cell 4/1 and then use the empty cell 5/6.
-            bool tutorialGame = !PlayerPrefs.HasKey("TutorialLevel");
             do {
                 field.generate(diff.GetCountGivens());
             } while (tutorialGame && (field.currentCells[4][1] != -1 || field.currentCells[5][6] != -1
@@ -121,7 +121,7 @@ public class sudoku : MonoBehaviour {
 
         globalVar.stGame = statusGame.inGameMode;
         // The tutorial's changeStatusScreen then sets playTutorial when it becomes active.
-        if (!resume && !PlayerPrefs.HasKey("TutorialLevel")) {
+        if (tutorialGame) {
             NGUITools.SetActive(tutorial, true);
         }
     }
