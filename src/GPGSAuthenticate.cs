@@ -1,19 +1,30 @@
 using UnityEngine;
 
 /// <summary>
-/// The Leaderboards button, and the Google Play games sign-in state for other scripts. A sign-in
-/// the button asked for that fails opens the no-connection popup.
+/// The Leaderboards button, and the Google Play games sign-in state for other scripts. It signs in
+/// at the start; a sign-in the button asked for that fails opens the no-connection popup, and one
+/// that succeeds unlocks the achievements that wins left pending while offline.
 /// </summary>
 public class GPGSAuthenticate : MonoBehaviour {
+
+    private static readonly string[] levels = { "Elementary", "Easy", "Medium", "Hard", "Expert" };
 
     private bool signInAsked;
 
     void OnEnable () {
+        GPGManager.authenticationSucceededEvent += authenticationSucceededEvent;
         GPGManager.authenticationFailedEvent += authenticationFailedEvent;
     }
 
     void OnDisable () {
+        GPGManager.authenticationSucceededEvent -= authenticationSucceededEvent;
         GPGManager.authenticationFailedEvent -= authenticationFailedEvent;
+    }
+
+    void Start () {
+        if (!isOnline()) {
+            GPGManager.authenticate();
+        }
     }
 
     void OnClick () {
@@ -25,6 +36,16 @@ public class GPGSAuthenticate : MonoBehaviour {
         signInAsked = true;
         GPGSEventListener.runLeaderboards();
         GPGManager.authenticate();
+    }
+
+    /// <summary>Unlocks each achievement that saveGame left as an "Unlock" key while offline.</summary>
+    void authenticationSucceededEvent (string player) {
+        foreach (string level in levels) {
+            if (PlayerPrefs.HasKey("Unlock" + level)) {
+                Achievement.UnlockAchievement(level);
+                PlayerPrefs.DeleteKey("Unlock" + level);
+            }
+        }
     }
 
     void authenticationFailedEvent (string error) {

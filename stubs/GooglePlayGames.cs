@@ -8,7 +8,7 @@ public static class GPGManager {
     public static event Action<string> authenticationSucceededEvent;
     public static event Action<string> authenticationFailedEvent;
 
-    /// <summary>Set by a test to make sign-in fail.</summary>
+    /// <summary>Set by a test to make sign-in fail; a reset keeps it, so a scene can start offline.</summary>
     public static bool offline;
 
     private static bool signedIn;
@@ -52,7 +52,6 @@ public static class GPGManager {
     internal static void reset() {
         authenticationSucceededEvent = null;
         authenticationFailedEvent = null;
-        offline = false;
         signedIn = false;
         leaderboards.Clear();
         achievements.Clear();

@@ -177,6 +177,7 @@ namespace UnityEngine {
         }
 
         public static bool HasKey(string key) { return values.ContainsKey(key); }
+        public static void DeleteKey(string key) { values.Remove(key); }
         public static int GetInt(string key) { return values.TryGetValue(key, out object v) && v is int i ? i : 0; }
         public static float GetFloat(string key) { return values.TryGetValue(key, out object v) && v is float f ? f : 0f; }
         public static string GetString(string key) { return values.TryGetValue(key, out object v) && v is string s ? s : ""; }

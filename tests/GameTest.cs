@@ -17,6 +17,7 @@ public abstract class GameTest : IDisposable {
     protected GameTest() {
         File.Delete(prefs);
         Console.SetOut(output);
+        GPGManager.offline = false;
         Scene.Build(prefs);
     }
 

@@ -216,7 +216,6 @@ public class JobTests : GameTest {
         PlayerPrefs.SetInt("ElementarySolved", 4);
         PlayerPrefs.SetInt("EasyLock", 2);
         Restart();
-        Run("click Anchor/MainMenu/Leaderboards");
         StartGame();
         Solve();
         Run("wait 1");
@@ -302,20 +301,23 @@ public class JobTests : GameTest {
         Assert.Equal(statusGame.inGameMode, globalVar.stGame);
     }
 
-    /// <summary>Job 12: offline the Leaderboards button opens the no-connection popup; online it shows best scores.</summary>
+    /// <summary>Job 12: the start signs in and submits the bests, and the button shows them; offline the button opens the no-connection popup.</summary>
     [Fact]
     public void LeaderboardsSignInOrNoConnection() {
+        PlayerPrefs.SetInt("EasyBestScore", 500);
+        Restart();
+        Assert.Contains("signed in", Printed);
+        Assert.Contains("score 500 submitted to Easy", Printed);
+        Assert.Contains("  Easy: 500", Run("click Anchor/MainMenu/Leaderboards"));
+
         GPGManager.offline = true;
+        Restart();
+        Assert.False(Active("NoConnectionPopUp"));
         Run("click Anchor/MainMenu/Leaderboards", "wait 1");
         Assert.True(Active("NoConnectionPopUp"));
         Assert.Equal(statusGame.inNoConnectionPopUp, globalVar.stGame);
         Run("back", "wait 1");
         Assert.False(Active("NoConnectionPopUp"));
-
-        GPGManager.offline = false;
-        PlayerPrefs.SetInt("EasyBestScore", 500);
-        Assert.Contains("signed in", Run("click Anchor/MainMenu/Leaderboards"));
-        Assert.Contains("  Easy: 500", Run("click Anchor/MainMenu/Leaderboards"));
     }
 
     /// <summary>Job 13: the unpaid purchases fail and record nothing.</summary>

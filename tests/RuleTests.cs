@@ -363,19 +363,10 @@ public class RuleTests : GameTest {
         Assert.DoesNotContain("purchase", Run("click Anchor/MainMenu/RemoveAds"));
     }
 
-    [Theory]
-    [InlineData(true)]
-    [InlineData(false)]
-    public void LeaderboardsShowWhenSignedInElseTheNoConnectionPopUp(bool offline) {
-        GPGManager.offline = offline;
-        string printed = Run("click Anchor/MainMenu/Leaderboards", "wait 1");
-        Assert.Equal(offline, Active("NoConnectionPopUp"));
-        Assert.Equal(offline, globalVar.stGame == statusGame.inNoConnectionPopUp);
-        Assert.Equal(!offline, printed.Contains("google play games: leaderboards"));
-    }
-
     [Fact]
     public void OfflineFifthWinLeavesAnUnlockKeyInsteadOfTheAchievement() {
+        GPGManager.offline = true;
+        Restart();
         for (int i = 0; i < 4; i++) {
             Saves.gameIsWin("Hard", 100, 100);
         }
@@ -383,5 +374,10 @@ public class RuleTests : GameTest {
         Saves.gameIsWin("Hard", 100, 100);
         Assert.Equal("UnlockHard", PlayerPrefs.GetString("UnlockHard"));
         Assert.DoesNotContain("achievement", Printed);
+
+        GPGManager.offline = false;
+        Restart();
+        Assert.Contains("achievement Hard unlocked", Printed);
+        Assert.False(PlayerPrefs.HasKey("UnlockHard"));
     }
 }
