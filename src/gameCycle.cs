@@ -22,12 +22,12 @@ public class gameCycle : MonoBehaviour {
                 return;
             status = globalVar.stGame;
             if (status == statusGame.inGameMode) {
-                // State is set to other before the animation check, so a back press during a
-                // sudoku animation is dropped yet still leaves game mode.
-                globalVar.stGame = statusGame.other;
+                // A back press during a sudoku animation is dropped, and the game stays in game
+                // mode.
                 if (gameObject.GetComponent<sudoku>().getStatusAnimation()) {
                     return;
                 }
+                globalVar.stGame = statusGame.other;
                 gameObject.GetComponent<sudoku>().goToMainMenu();
                 audioSrc.PlayOneShot(backVoice);
             }

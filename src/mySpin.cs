@@ -24,8 +24,8 @@ public class mySpin : MonoBehaviour {
             else if (rotate) {
                 GetComponent<scaleCells>().actionScale(false);
                 rotate = false;
-                // Resets the rotation with an all-zero quaternion.
-                mTrans.localRotation = new Quaternion(0f, 0f, 0f, 0f);
+                // Resets the rotation to the identity.
+                mTrans.localRotation = Quaternion.identity;
             }
         }
     }

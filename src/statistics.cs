@@ -21,8 +21,8 @@ public class statistics : MonoBehaviour {
 		// negative x.
 		previousPage = sizePages - 1;
 		activePage = sizePages - 1;
-		// This is the screen's aspect relative to 16:9. At 1920x1080 the ratio is 1, and the cell
-		// width grows by 35 units.
+		// This is the portrait screen's aspect relative to 9:16. At 1080 wide by 1920 high the ratio
+		// is 1, and the cell width grows by 35 units.
 		ratio = (float)Screen.currentResolution.height / 16f * 9f / Screen.currentResolution.width;
 		transform.parent.parent.FindChild("ring1").GetComponent<UISprite>().spriteName = "GreenRound(Statistics)";
 		transform.parent.parent.FindChild("ring1").GetComponent<UISprite>().MakePixelPerfect();
@@ -88,24 +88,32 @@ public class statistics : MonoBehaviour {
 	
 	private void Stabilization() {		
         // The pager does not move while it sits exactly on a page position.
-        if ((transform.position.x <= pages[0].getrightOffset())
-            && (transform.position.x >= pages[0].getleftOffset())) {
+        if ((transform.localPosition.x <= pages[0].getrightOffset())
+            && (transform.localPosition.x >= pages[0].getleftOffset())) {
             return;
         }
 
+        // Past either end the pager snaps to the nearest end page.
+        if (transform.localPosition.x > pages[sizePages - 1].getrightOffset()) {
+            activePage = sizePages - 1;
+        }
+        else if (transform.localPosition.x < pages[0].getleftOffset()) {
+            activePage = 0;
+        }
+
         for (int i = 1; i < sizePages; i++) {
-            if ((transform.position.x <= pages[i - 1].getrightOffset())
-                && (transform.position.x >= pages[i - 1].getleftOffset())) {
+            if ((transform.localPosition.x <= pages[i - 1].getrightOffset())
+                && (transform.localPosition.x >= pages[i - 1].getleftOffset())) {
                 return;
             }
 
-            if ((transform.position.x > pages[i - 1].getrightOffset())
-                && (transform.position.x < pages[i].getleftOffset())) {
+            if ((transform.localPosition.x > pages[i - 1].getrightOffset())
+                && (transform.localPosition.x < pages[i].getleftOffset())) {
 
                 activePage = i;
                 // Between two pages, the nearer one becomes active. The midpoint decides which.
                 float mediumOffset = (pages[i - 1].getrightOffset() + pages[i].getleftOffset()) / 2f;
-                if (transform.position.x < mediumOffset) {
+                if (transform.localPosition.x < mediumOffset) {
                     activePage--;
                 }
                 break;
@@ -113,13 +121,13 @@ public class statistics : MonoBehaviour {
         }
 
 		delta = Vector3.zero;
-        offset = transform.position.x > (pages[activePage].getrightOffset() + pages[activePage].getleftOffset()) / 2f ?
+        offset = transform.localPosition.x > (pages[activePage].getrightOffset() + pages[activePage].getleftOffset()) / 2f ?
             pages[activePage].getrightOffset() : pages[activePage].getleftOffset();
 
 		// The pager eases toward its target each frame by a fraction of the remaining distance,
 		// scaled by k and the frame time, so it slows as it gets close.
-		delta.x = -(transform.position.x - offset) * Time.deltaTime * 3 * k;
-		transform.position += delta;
+		delta.x = -(transform.localPosition.x - offset) * Time.deltaTime * 3 * k;
+		transform.localPosition += delta;
 
 		// The rings are numbered from the right: ring number = sizePages − page index, so the last
 		// page lights ring1.

@@ -214,15 +214,20 @@ namespace UnityEngine {
             return children.FirstOrDefault(c => c.name == name);
         }
 
+        /// <summary>World position: each parent's scale applies to what lies under it (rotation is left out).</summary>
         public Vector3 position {
-            get { return _parent == null ? localPosition : _parent.position + localPosition; }
-            set { localPosition = _parent == null ? value : value - _parent.position; }
+            get { return _parent == null ? localPosition : _parent.position + _parent.Scaled(localPosition, 1f); }
+            set { localPosition = _parent == null ? value : _parent.Scaled(value - _parent.position, -1f); }
         }
 
-        /// <summary>An all-zero quaternion reads back as the identity.</summary>
+        private Vector3 Scaled(Vector3 v, float power) {
+            v = new Vector3(v.x * MathF.Pow(localScale.x, power), v.y * MathF.Pow(localScale.y, power), v.z * MathF.Pow(localScale.z, power));
+            return _parent == null ? v : _parent.Scaled(v, power);
+        }
+
         public Quaternion localRotation {
             get { return _localRotation; }
-            set { _localRotation = value.x == 0f && value.y == 0f && value.z == 0f && value.w == 0f ? Quaternion.identity : value; }
+            set { _localRotation = value; }
         }
 
         public Quaternion rotation {

@@ -164,8 +164,11 @@ public class JobTests : GameTest {
         Run("wait 0.2");
         Assert.True(Get<sudoku>("Sudoku").getStatusAnimation());
         Assert.NotEqual(0f, Scene.Find("Anchor/" + CellPath(row, 4)).transform.rotation.z);
+        Run("back");
+        Assert.Equal(statusGame.inGameMode, globalVar.stGame);
         Run("wait 1");
         Assert.False(Get<sudoku>("Sudoku").getStatusAnimation());
+        Assert.Equal(1f, Scene.Find("Anchor/" + CellPath(row, 4)).transform.localRotation.w);
         Assert.Equal(1f, Get<UILabel>("GameScreen/Hint/Label").color.r);
         Run("wait 29.5");
         Assert.True(Get<UILabel>("GameScreen/Hint/Label").color.r < 1f);
@@ -263,12 +266,13 @@ public class JobTests : GameTest {
         Assert.Equal("2", Text("StatisticsScreen/Pager/Grid/Easy/Labels/CountStarted"));
     }
 
-    /// <summary>Job 10: statistics labels, and the pager snapping to a page with its ring lit.</summary>
+    /// <summary>Job 10: statistics labels, and the pager snapping to a page with its ring lit, under a scaled root and past its ends.</summary>
     [Fact]
     public void StatisticsLabelsPagerAndRings() {
         PlayerPrefs.SetInt("HardStarted", 7);
         PlayerPrefs.SetInt("HardBestTime", 3725);
         Restart();
+        Scene.Root.transform.localScale = new Vector3(0.5f, 0.5f, 1f);
         Run("click Anchor/MainMenu/Statistics", "wait 1");
         Assert.Equal("7", Text("StatisticsScreen/Pager/Grid/Hard/Labels/CountStarted"));
         Assert.Equal("1hour 2min", Text("StatisticsScreen/Pager/Grid/Hard/Labels/CountBestTime"));
@@ -277,6 +281,14 @@ public class JobTests : GameTest {
         Assert.Equal("DarkRound(Statistics)", Sprite("StatisticsScreen/ring1"));
         Assert.Equal("GreenRound(Statistics)", Sprite("StatisticsScreen/ring2"));
         Assert.Equal(-635f, Scene.Find("Anchor/StatisticsScreen/Pager/Grid").transform.localPosition.x, 0);
+
+        // Released past either end page, the pager snaps to that end page.
+        Run("drag Anchor/StatisticsScreen/Pager/Grid -4000", "wait 2");
+        Assert.Equal("GreenRound(Statistics)", Sprite("StatisticsScreen/ring6"));
+        Assert.Equal(-3175f, Scene.Find("Anchor/StatisticsScreen/Pager/Grid").transform.localPosition.x, 0);
+        Run("drag Anchor/StatisticsScreen/Pager/Grid 3500", "wait 2");
+        Assert.Equal("GreenRound(Statistics)", Sprite("StatisticsScreen/ring1"));
+        Assert.Equal(0f, Scene.Find("Anchor/StatisticsScreen/Pager/Grid").transform.localPosition.x, 0);
     }
 
     /// <summary>Job 11: the first game runs the tutorial through its steps to its end.</summary>
