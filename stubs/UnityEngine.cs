@@ -188,11 +188,11 @@ namespace UnityEngine {
 
     public class Transform : Component {
         private Transform _parent;
-        private Quaternion _localRotation = Quaternion.identity;
         internal readonly List<Transform> children = new List<Transform>();
 
         public Vector3 localPosition;
         public Vector3 localScale = Vector3.one;
+        public Quaternion localRotation = Quaternion.identity;
 
         /// <summary>Moves the transform under another parent; the host does this while building.</summary>
         public Transform parent {
@@ -214,28 +214,12 @@ namespace UnityEngine {
             return children.FirstOrDefault(c => c.name == name);
         }
 
-        /// <summary>World position: each parent's scale applies to what lies under it (rotation is left out).</summary>
-        public Vector3 position {
-            get { return _parent == null ? localPosition : _parent.position + _parent.Scaled(localPosition, 1f); }
-            set { localPosition = _parent == null ? value : _parent.Scaled(value - _parent.position, -1f); }
-        }
-
-        private Vector3 Scaled(Vector3 v, float power) {
-            v = new Vector3(v.x * MathF.Pow(localScale.x, power), v.y * MathF.Pow(localScale.y, power), v.z * MathF.Pow(localScale.z, power));
-            return _parent == null ? v : _parent.Scaled(v, power);
-        }
-
-        public Quaternion localRotation {
-            get { return _localRotation; }
-            set { _localRotation = value; }
-        }
-
         public Quaternion rotation {
-            get { return _parent == null ? _localRotation : _parent.rotation * _localRotation; }
+            get { return _parent == null ? localRotation : _parent.rotation * localRotation; }
         }
 
         public void RotateAroundLocal(Vector3 axis, float angle) {
-            localRotation = _localRotation * Quaternion.AxisAngle(axis, angle);
+            localRotation = localRotation * Quaternion.AxisAngle(axis, angle);
         }
     }
 

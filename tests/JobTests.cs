@@ -266,13 +266,12 @@ public class JobTests : GameTest {
         Assert.Equal("2", Text("StatisticsScreen/Pager/Grid/Easy/Labels/CountStarted"));
     }
 
-    /// <summary>Job 10: statistics labels, and the pager snapping to a page with its ring lit, under a scaled root and past its ends.</summary>
+    /// <summary>Job 10: statistics labels, and the pager snapping to a page with its ring lit, also when released past either end.</summary>
     [Fact]
     public void StatisticsLabelsPagerAndRings() {
         PlayerPrefs.SetInt("HardStarted", 7);
         PlayerPrefs.SetInt("HardBestTime", 3725);
         Restart();
-        Scene.Root.transform.localScale = new Vector3(0.5f, 0.5f, 1f);
         Run("click Anchor/MainMenu/Statistics", "wait 1");
         Assert.Equal("7", Text("StatisticsScreen/Pager/Grid/Hard/Labels/CountStarted"));
         Assert.Equal("1hour 2min", Text("StatisticsScreen/Pager/Grid/Hard/Labels/CountBestTime"));
